@@ -28,7 +28,8 @@ namespace LogServer
                     // Default path is App_Data\configs\log4net.config under the base directory.
                     // For example, a base of C:\site\ gives
                     // C:\site\App_Data\configs\log4net.config.
-                    configFilename = System.IO.Directory.GetParent(System.AppDomain.CurrentDomain.BaseDirectory).FullName + "\\App_Data\\configs\\log4net.config";
+                    // On Linux, a base of /site/ gives /site/App_Data/configs/log4net.config.
+                    configFilename = System.IO.Path.Combine(System.IO.Directory.GetParent(System.AppDomain.CurrentDomain.BaseDirectory).FullName, "App_Data", "configs", "log4net.config");
                 }
                 log4net.Config.XmlConfigurator.Configure(new System.IO.FileInfo(configFilename));
                 ILog log = LogManager.GetLogger(loggerName);
