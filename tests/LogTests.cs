@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using LogServer;
+using log4net.Core;
 using Xunit;
 
 namespace LogServer.Tests
@@ -57,6 +58,50 @@ namespace LogServer.Tests
             string log = ReadLog("info.log");
             Assert.Contains(" ERROR " + logText + Environment.NewLine + "System.InvalidOperationException: log failure", log);
             Assert.Contains(" ERROR " + debugText + Environment.NewLine + "System.ArgumentException: debug failure", log);
+        }
+
+        [Fact]
+        public void ExceptionReportIsWrittenToExceptionLogByExceptionLayout()
+        {
+            string id = Guid.NewGuid().ToString();
+            var message = new ExceptionLogMessage
+            {
+                ActionName = "Save " + id,
+                Operationer = "alice " + id,
+                IP = "ip " + id,
+                Header = "header " + id,
+                Url = "/orders/" + id,
+                exception = new InvalidOperationException("report failure " + id)
+            };
+            ExceptionLogHelper.Log(message);
+
+            string log = ReadLog("exception.log");
+            int at = 0;
+            foreach (string value in new[] { message.ActionName, message.Operationer, message.IP, message.Header, message.Url, message.exception.ToString() })
+            {
+                at = log.IndexOf(value, at, StringComparison.Ordinal);
+                Assert.True(at >= 0, value + " is missing or out of the pattern's order");
+            }
+
+            // The exception passed beside the message is not %exceptionMessage: the appender writes
+            // it after the line.
+            message.Url = "/orders/passed/" + id;
+            message.exception = null;
+            var passed = new ArgumentException("passed failure " + id);
+            ExceptionLogHelper.Log(message, passed);
+
+            log = ReadLog("exception.log");
+            Assert.Contains(message.Url + " 错误信息：" + Environment.NewLine + passed + Environment.NewLine, log);
+        }
+
+        [Fact]
+        public void ExceptionLayoutWritesNothingForAPlainStringMessage()
+        {
+            var layout = new ExceptionLayout { ConversionPattern = "[%ActionName|%Operationer|%IP|%Header|%Url|%exceptionMessage]" };
+            layout.ActivateOptions();
+            var plain = new LoggingEvent(typeof(LogTests), null, "Exception", Level.Error, "plain text", new InvalidOperationException("not on the message"));
+
+            Assert.Equal("[|||||]", layout.Format(plain));
         }
     }
 }
