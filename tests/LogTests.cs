@@ -22,16 +22,6 @@ namespace LogServer.Tests
             }
         }
 
-        static string LineWith(string log, string text)
-        {
-            foreach (string line in log.Split('\n'))
-            {
-                if (line.Contains(text))
-                    return line;
-            }
-            return null;
-        }
-
         [Fact]
         public void PlainTextIsWrittenToInfoLogAtInfo()
         {
@@ -42,8 +32,8 @@ namespace LogServer.Tests
             Log4NetHelper.Debug(debugText);
 
             string log = ReadLog("info.log");
-            Assert.Contains(" INFO  " + logText, LineWith(log, logText));
-            Assert.Contains(" INFO  " + debugText, LineWith(log, debugText));
+            Assert.Contains(" INFO  " + logText + Environment.NewLine, log);
+            Assert.Contains(" INFO  " + debugText + Environment.NewLine, log);
         }
 
         [Fact]
