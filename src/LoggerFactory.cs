@@ -21,28 +21,31 @@ namespace LogServer
         }
         public static ILog CreateInstance(string loggerName, string configFilename)
         {
-            if (!dicLog.ContainsKey(loggerName))
+            lock (dicLog)
             {
-                if (string.IsNullOrWhiteSpace(configFilename))
-                {
-                    // Default path is App_Data\configs\log4net.config under the base directory.
-                    // For example, a base of C:\site\ gives
-                    // C:\site\App_Data\configs\log4net.config.
-                    // On Linux, a base of /site/ gives /site/App_Data/configs/log4net.config.
-                    configFilename = System.IO.Path.Combine(System.IO.Directory.GetParent(System.AppDomain.CurrentDomain.BaseDirectory).FullName, "App_Data", "configs", "log4net.config");
-                }
-                log4net.Config.XmlConfigurator.Configure(new System.IO.FileInfo(configFilename));
-                ILog log = LogManager.GetLogger(loggerName);
-                // This second check keeps Add from throwing if the name was added after the first
-                // check.
                 if (!dicLog.ContainsKey(loggerName))
                 {
-                    dicLog.Add(loggerName, log);
+                    if (string.IsNullOrWhiteSpace(configFilename))
+                    {
+                        // Default path is App_Data\configs\log4net.config under the base directory.
+                        // For example, a base of C:\site\ gives
+                        // C:\site\App_Data\configs\log4net.config.
+                        // On Linux, a base of /site/ gives /site/App_Data/configs/log4net.config.
+                        configFilename = System.IO.Path.Combine(System.IO.Directory.GetParent(System.AppDomain.CurrentDomain.BaseDirectory).FullName, "App_Data", "configs", "log4net.config");
+                    }
+                    log4net.Config.XmlConfigurator.Configure(new System.IO.FileInfo(configFilename));
+                    ILog log = LogManager.GetLogger(loggerName);
+                    // This second check keeps Add from throwing if the name was added after the first
+                    // check.
+                    if (!dicLog.ContainsKey(loggerName))
+                    {
+                        dicLog.Add(loggerName, log);
+                    }
+                    return log;
                 }
-                return log;
-            }
-            else {
-                return dicLog[loggerName];
+                else {
+                    return dicLog[loggerName];
+                }
             }
          
         }

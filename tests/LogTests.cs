@@ -1,7 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using LogServer;
 using log4net.Core;
+using log4net.Util;
 using Xunit;
 
 namespace LogServer.Tests
@@ -92,6 +97,29 @@ namespace LogServer.Tests
             var plain = new LoggingEvent(typeof(LogTests), null, "Exception", Level.Error, "plain text", new InvalidOperationException("not on the message"));
 
             Assert.Equal("[|||||]", layout.Format(plain));
+        }
+
+        [Fact]
+        public void LoggersAskedForAtOnceLoadTheConfigWithoutFaults()
+        {
+            // Eight request threads log for the first time at once, under one new name or under
+            // eight; log4net reports any fault it meets while loading the config.
+            var faults = new List<LogLog>();
+            using (new LogLog.LogReceivedAdapter(faults))
+            {
+                for (int round = 0; round < 10; round++)
+                {
+                    string name = "Concurrent " + Guid.NewGuid();
+                    bool sameName = round % 2 == 0;
+                    var start = new Barrier(8);
+                    Task.WaitAll(Enumerable.Range(0, 8).Select(thread => Task.Factory.StartNew(() =>
+                    {
+                        start.SignalAndWait();
+                        LoggerFactory.CreateInstance(sameName ? name : name + thread);
+                    }, TaskCreationOptions.LongRunning)).ToArray());
+                }
+            }
+            Assert.Empty(faults);
         }
     }
 }
