@@ -35,12 +35,7 @@ namespace LogServer
                     }
                     log4net.Config.XmlConfigurator.Configure(new System.IO.FileInfo(configFilename));
                     ILog log = LogManager.GetLogger(loggerName);
-                    // This second check keeps Add from throwing if the name was added after the first
-                    // check.
-                    if (!dicLog.ContainsKey(loggerName))
-                    {
-                        dicLog.Add(loggerName, log);
-                    }
+                    dicLog.Add(loggerName, log);
                     return log;
                 }
                 else {
